@@ -1,6 +1,6 @@
 using Android.App;
 using Android.Content.PM;
-using DCSInstaller.Mobile.Core.Droid.WebActivity;
+using RALNEZOInstaller.Mobile.Core.Droid.WebActivity;
 
 namespace LowGWP.Droid
 {

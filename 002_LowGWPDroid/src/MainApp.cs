@@ -1,8 +1,8 @@
 using System;
 using Android.App;
 using Android.Runtime;
-using DCSInstaller.Mobile.Core;
-using DCSInstaller.Mobile.Core.Droid;
+using RALNEZOInstaller.Mobile.Core;
+using RALNEZOInstaller.Mobile.Core.Droid;
 using TelvoNix.LowGwp;
 
 namespace LowGWP.Droid
