@@ -3,6 +3,7 @@ using RALNEZOInstaller.Mobile.Core.Handlers;
 using RALNEZOInstaller.Mobile.Core.Handlers.Http;
 using RALNEZOInstaller.Mobile.Core.Models;
 using RALNEZOInstaller.Mobile.Core.Models.UI;
+using RALNEZOInstaller.Mobile.Core.Providers;
 using TelvoNix.LowGwp.Models;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -16,7 +17,7 @@ namespace TelvoNix.LowGwp.Handlers {
   public class LowGwpHttpHanlder : HttpWithLocalDataHandler {
 
     public override string Scope => LowGwpModule.Scope;
-    public override RALNEZOInstaller.Mobile.Core.Providers.EmbeddedResourceProvider Providers {
+    public override EmbeddedResourceProvider Providers {
       get { return LowGwpModule.Providers; }
     }
 
@@ -111,7 +112,7 @@ namespace TelvoNix.LowGwp.Handlers {
   [Handler("analytics", LowGwpModule.Scope)]
   public class LowGwpFirebaseEventHandler : FirebaseEventHandler {
     public override string Scope => LowGwpModule.Scope;
-    public override RALNEZOInstaller.Mobile.Core.Providers.EmbeddedResourceProvider Providers {
+    public override EmbeddedResourceProvider Providers {
       get { return LowGwpModule.Providers; }
     }
   }
@@ -119,7 +120,7 @@ namespace TelvoNix.LowGwp.Handlers {
   [Handler("store", LowGwpModule.Scope)]
   public class LowGwpStoreHandler : StoreHandler {
     public override string Scope => LowGwpModule.Scope;
-    public override RALNEZOInstaller.Mobile.Core.Providers.EmbeddedResourceProvider Providers {
+    public override EmbeddedResourceProvider Providers {
       get { return LowGwpModule.Providers; }
     }
   }
