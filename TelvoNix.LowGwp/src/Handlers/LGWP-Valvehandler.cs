@@ -103,8 +103,7 @@ namespace TelvoNix.LowGwp.Handlers {
     /// local data.
     /// </summary>
     protected override bool ValidateDb(SQLiteConnection db) {
-      var count = db.Table<LowGWPRow>().Count();
-      return count > 0;
+      return db.Table<LowGWPRow>().Count() > 0;
     }
 
   }

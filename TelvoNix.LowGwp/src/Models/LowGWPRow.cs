@@ -98,7 +98,7 @@ namespace TelvoNix.LowGwp.Models {
     /// become 1.000 rather than 1.001, since the double may sit just below the midpoint.
     /// </summary>
     private double? RoundCapValues(double? val) {
-      return val == null ? (double?)null : Math.Round(val.Value, 3);
+      return val == null ? null : Math.Round(val.Value, 3);
     }
   }
 }
