@@ -99,7 +99,7 @@ namespace TelvoNix.LowGwp.Handlers {
 
 
     /// <summary>
-    /// A table with no rows counts as invalid, which presumably leads the base class to reload the
+    /// A table with no rows counts as invalid, which leads the base class to reload the
     /// local data.
     /// </summary>
     protected override bool ValidateDb(SQLiteConnection db) {
