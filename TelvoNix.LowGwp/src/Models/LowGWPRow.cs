@@ -5,10 +5,10 @@ using System;
 
 namespace TelvoNix.LowGwp.Models {
   /// <summary>
-  /// Keep the table name in step with TableName and with the raw SQL in the HTTP handler, which
+  /// Keep TableName in step with the raw SQL in the HTTP handler, which
   /// names valves_refs directly.
   /// </summary>
-  [Table("valves_refs")]
+  [Table(TableName)]
   public class LowGWPRow : UIChoiceModel {
     public const string TableName = "valves_refs";
 
